@@ -6,6 +6,7 @@ using Boo.Lang;
 [System.Serializable]
 public partial class DestroySplash : MonoBehaviour
 {
+	public int no;
 	public DestroySplash()
 	{
 		// Sets the default delay before removal to two seconds.
