@@ -67,6 +67,7 @@ public class TimeOrLives : MonoBehaviour {
 			}
 			else {
 				firstNr.GetComponent<Image> ().sprite = numbers [timeInt % 10];
+				secondNr.SetActive (true);
 				secondNr.GetComponent<Image> ().sprite = numbers [timeInt / 10];
 			}
 
