@@ -159,8 +159,9 @@ public static class Scenes {
 		swipe.missed = new AudioClip("swoosh");
 		swipe.comboSound = new AudioClip("combo");
 
-		TimeOrLives hud = Picture("TimeOrLives", "hud").gameObject.AddComponent<TimeOrLives>();
-		hud.time = new Sprite("time");
+		Image clockIcon = Picture("TimeOrLives", "time");
+		TimeOrLives hud = clockIcon.gameObject.AddComponent<TimeOrLives>();
+		hud.time = clockIcon.sprite;
 		hud.lives = new Sprite("lives");
 		hud.firstNr = Picture("FirstNr", "digit").gameObject;
 		hud.secondNr = Picture("SecondNr", "digit").gameObject;

@@ -228,10 +228,13 @@ public class JobTests {
 	[Fact]
 	public void J16_CountdownSounds() {
 		Play.Mode("Arcade");
-		Play.Do("wait 50.2");
+		Play.Do("wait 49.5");
+		Assert.False(Play.Played("tick"));
+		Play.Do("wait 0.7");
 		Assert.True(Play.Played("tick"));
-		Engine.played.Clear();
-		Play.Do("wait 9");
+		Play.Do("wait 8");
+		Assert.False(Play.Played("end"));
+		Play.Do("wait 1");
 		Assert.True(Play.Played("end"));
 		Play.Mode("Clasic");
 		PlayerPrefs.SetInt("Lives", 0);
