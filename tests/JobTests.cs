@@ -189,7 +189,7 @@ public class JobTests {
 	[Fact]
 	public void J13_MissedFruitShowsAnXAndCostsALifeInClassic() {
 		Play.Mode("Clasic");
-		Play.Throw(0, 2, -7.5f).GetComponent<Rigidbody>().isKinematic = false;
+		Play.Drop(0, 2);
 		Play.Do("wait 0.5");
 		Assert.Equal(-5.44f, GameObject.Find("IconGo(Clone)").transform.position.y);
 		Play.Do("wait 0.5");

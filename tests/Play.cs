@@ -45,6 +45,11 @@ static class Play {
 		return (GameObject)Object.Instantiate(GameObject.Find("1").GetComponent<GameLogic>().obj[i], new Vector3(x, y, 0), Quaternion.identity);
 	}
 
+	/// <summary>A copy of prefab i let fall from just above the LostFruit trigger.</summary>
+	public static void Drop(int i, float x) {
+		Throw(i, x, -7.5f).GetComponent<Rigidbody>().isKinematic = false;
+	}
+
 	/// <summary>Touches the object's pixel and holds the finger there for three frames.</summary>
 	public static void Slice(GameObject go) {
 		Vector3 p = Camera.main.WorldToScreenPoint(go.transform.position);

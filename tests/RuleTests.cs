@@ -7,10 +7,6 @@ using Xunit;
 public class RuleTests {
 	static int Score { get { return PlayerPrefs.GetInt("Score"); } }
 
-	static void Drop(int prefab, float x) {
-		Play.Throw(prefab, x, -7.5f).GetComponent<Rigidbody>().isKinematic = false;
-	}
-
 	[Fact]
 	public void GameLogicLeavesOutBombsAndClocksByMode() {
 		foreach ((string mode, string[] never) in new[] { ("Clasic", new[] { "clock(Clone)" }), ("Zen", new[] { "clock(Clone)", "pre_smokeBomb(Clone)" }), ("Arcade", new string[0]) }) {
@@ -51,12 +47,12 @@ public class RuleTests {
 	[Fact]
 	public void LostFruitCostsALifeOnlyInClassicAndOnlyForFruit() {
 		Play.Mode("Clasic");
-		Drop(12, 0);
+		Play.Drop(12, 0);
 		Play.Do("wait 1");
 		Assert.Equal(3, PlayerPrefs.GetInt("Lives"));
 		Assert.Null(GameObject.Find("IconGo(Clone)"));
 		Play.Mode("Arcade");
-		Drop(0, 0);
+		Play.Drop(0, 0);
 		Play.Do("wait 0.5");
 		Assert.NotNull(GameObject.Find("IconGo(Clone)"));
 		Play.Do("wait 0.5");
