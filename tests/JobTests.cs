@@ -201,7 +201,7 @@ public class JobTests {
 	public void J14_ThreeFruitsInOneWindowGiveTheComboTile() {
 		Play.Mode("Zen");
 		Play.Do("wait 0.7");
-		Assert.True(Play.Played("swoosh") == false);
+		Assert.False(Play.Played("swoosh"));
 		Play.Slice(Play.Throw(0, -3, 0));
 		Assert.True(Play.Played("swoosh"));
 		Play.Slice(Play.Throw(1, 0, 0));
