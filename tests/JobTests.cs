@@ -295,7 +295,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J19_BannerShownAtTheBottomAndRebuiltOnResume() {
+	public void J19_BannerShownAtTheBottomRebuiltOnResumeAndGoneWithTheScene() {
 		Play.Mode("Zen");
 		Play.Do("wait 2");
 		Assert.Equal(GoogleMobileAds.Api.AdPosition.Bottom, GoogleMobileAds.Api.BannerView.shown.position);
@@ -305,5 +305,7 @@ public class JobTests {
 		Assert.Null(GoogleMobileAds.Api.BannerView.shown);
 		Play.Do("wait 1");
 		Assert.NotNull(GoogleMobileAds.Api.BannerView.shown);
+		Play.Do("click MenuManger BackOnMainMenu");
+		Assert.Null(GoogleMobileAds.Api.BannerView.shown);
 	}
 }

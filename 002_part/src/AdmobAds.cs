@@ -40,4 +40,8 @@ public class AdmobAds : MonoBehaviour {
 			StartCoroutine (waitForAd());
 		}
 	}
+
+	void OnDestroy () {
+		bannerView.Destroy ();
+	}
 }

@@ -254,6 +254,8 @@ public class Object_hit : MonoBehaviour {
 					// Adds a downward push of 3 units to each slice's current velocity.
 					child[i].GetComponent<Rigidbody>().velocity = new Vector2(child[i].GetComponent<Rigidbody>().velocity.x,child[i].GetComponent<Rigidbody>().velocity.y-3);
 					
+					if(i == 1)
+					{
 					//First Slice
 					child[1].GetComponent<Rigidbody>().AddRelativeForce(Random.Range(0, force*2), Random.Range(-force/2, force/2),0);
 					child[1].GetComponent<Rigidbody>().AddTorque(Random.Range(-force, force), Random.Range(-force, force), Random.Range(-force, force));
@@ -263,6 +265,7 @@ public class Object_hit : MonoBehaviour {
 						//Second Slice
 						child[2].GetComponent<Rigidbody>().AddTorque(Random.Range(-force, force), Random.Range(-force, force), Random.Range(-force, force));
 						child[2].GetComponent<Rigidbody>().AddRelativeForce(Random.Range(-force*2,0), Random.Range(-force/2, force/2),0);
+					}
 					}
 					// Also started once per child; the first finished coroutine destroys the
 					// object.

@@ -116,7 +116,7 @@ public class TimeOrLives : MonoBehaviour {
 			// 358 gives 8, 5 and 3 in score1, score2 and score3.
 			score1.GetComponent<Image> ().sprite = numbers [PlayerPrefs.GetInt ("Score") % 10];
 			score2.GetComponent<Image> ().sprite = numbers [(PlayerPrefs.GetInt ("Score") / 10) % 10];
-			score3.GetComponent<Image> ().sprite = numbers [(PlayerPrefs.GetInt ("Score") / 100)];
+			score3.GetComponent<Image> ().sprite = numbers [(PlayerPrefs.GetInt ("Score") / 100) % 10];
 		}
 	}
 }

@@ -51,7 +51,7 @@ namespace UnityEngine {
 		/// <summary>Every live object not kept by DontDestroyOnLoad goes, then scene i is built.</summary>
 		public static void Load(int i) {
 			foreach (GameObject o in Live().Where(o => !o.transform.root.gameObject.kept)) {
-				o.destroyed = true;
+				Gone(o);
 			}
 			objects.RemoveAll(o => !o.live);
 			Application.loadedLevel = i;
@@ -90,7 +90,7 @@ namespace UnityEngine {
 			ResumeAll(r => r.body.Current is WaitForEndOfFrame);
 			foreach (GameObject o in Live().Where(o => o.destroyAt <= time + 1e-9)) {
 				foreach (Transform t in o.GetComponentsInChildren<Transform>()) {
-					t.gameObject.destroyed = true;
+					Gone(t.gameObject);
 				}
 				o.transform.parent = null;
 			}
@@ -99,6 +99,14 @@ namespace UnityEngine {
 				int i = levelToLoad;
 				levelToLoad = -1;
 				Load(i);
+			}
+		}
+
+		/// <summary>The object goes; its scripts that woke get OnDestroy.</summary>
+		static void Gone(GameObject o) {
+			o.destroyed = true;
+			foreach (MonoBehaviour mb in o.components.OfType<MonoBehaviour>().Where(mb => mb.awoken)) {
+				Call(mb, "OnDestroy");
 			}
 		}
 
