@@ -10,7 +10,7 @@ public partial class DestroySplash : MonoBehaviour
 	public DestroySplash()
 	{
 		// Sets the default delay before removal to two seconds.
-		no = ((int)(2));
+		no = 2;
 	}
 	public virtual void  Start()
 	{
@@ -21,8 +21,8 @@ public partial class DestroySplash : MonoBehaviour
 	}
 	public virtual IEnumerator  Destroy()
 	{
-		// Waits `no` seconds, converted to float, before removing the object.
-		yield return new WaitForSeconds(((float)(no)));
+		// Waits `no` seconds before removing the object.
+		yield return new WaitForSeconds(no);
 		// Removes the whole game object this component is attached to.
 		UnityEngine.Object.Destroy(gameObject);
 	}

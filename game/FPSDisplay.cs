@@ -34,9 +34,8 @@ public class FPSDisplay : MonoBehaviour {
 		float msec = deltaTime * 1000.0f;
 		float fps = 1.0f / deltaTime;
 		string text = string.Format("{0:0.0} ms ({1:0.} fps)", msec, fps);
-		string textLanguage = language;
 		
 		GUI.Label(rect, text, style);
-		GUI.Label (rect, textLanguage, styleLanguage);
+		GUI.Label (rect, language, styleLanguage);
 	}
 }

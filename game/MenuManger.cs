@@ -118,7 +118,7 @@ public class MenuManger : MonoBehaviour {
 	IEnumerator ShowAnimationForLogo(){
 		// Logo drops 40 per frame until y is at most 0 and can overshoot, e.g. from 100 it stops
 		// at -20.
-		while (logo.GetComponent<RectTransform> ().anchoredPosition.y>(0)) {
+		while (logo.GetComponent<RectTransform> ().anchoredPosition.y>0) {
 			logo.GetComponent<RectTransform>().anchoredPosition=new Vector2(logo.GetComponent<RectTransform> ().anchoredPosition.x,logo.GetComponent<RectTransform> ().anchoredPosition.y-40);
 			yield return null;
 		}
@@ -126,7 +126,7 @@ public class MenuManger : MonoBehaviour {
 
 	IEnumerator ShowAnimationForStartMenu(){
 		// Menu rises 60 per frame until y is at least 0, e.g. from -100 it stops at 20.
-		while (menu.GetComponent<RectTransform> ().anchoredPosition.y<(0)) {
+		while (menu.GetComponent<RectTransform> ().anchoredPosition.y<0) {
 			menu.GetComponent<RectTransform> ().anchoredPosition=new Vector2(menu.GetComponent<RectTransform> ().anchoredPosition.x,menu.GetComponent<RectTransform> ().anchoredPosition.y+60);
 			yield return new WaitForEndOfFrame ();
 		}
