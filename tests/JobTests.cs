@@ -4,10 +4,10 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test a job of ../shared/JOBS.md, played from the start's scenes.</summary>
+/// <summary>One test a job of the game, played from the start's scenes.</summary>
 public class JobTests {
 	[Fact]
-	public void J1_MainMenuOpensAndWritesTheDefaultsOnce() {
+	public void MainMenuOpensAndWritesTheDefaultsOnce() {
 		Play.Open();
 		Assert.Equal(new[] { 1, 1, 0, 3, 60, 0, 1 }, new[] { "Sound", "Ambiance", "Score", "Lives", "Time", "ExtraTime", "points" }.Select(PlayerPrefs.GetInt));
 		Assert.Equal("Classic", PlayerPrefs.GetString("Type"));
@@ -22,7 +22,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J2_MenuNavigationLoadsUnpaused() {
+	public void MenuNavigationLoadsUnpaused() {
 		Play.Open();
 		Play.Do("click MenuManger OnOptionsPress");
 		Assert.Equal("Options", Application.loadedLevelName);
@@ -40,7 +40,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J3_ChoosingAModeStoresItAndOpensPlayScene() {
+	public void ChoosingAModeStoresItAndOpensPlayScene() {
 		foreach ((string method, string type) in new[] { ("Clasic", "Classic"), ("Arcade", "Arcade"), ("Zen", "Zen") }) {
 			Play.Mode(method);
 			Assert.Equal(type, PlayerPrefs.GetString("Type"));
@@ -50,7 +50,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J4_OneMusicThroughAllScenes() {
+	public void OneMusicThroughAllScenes() {
 		Play.Mode("Arcade");
 		AudioSource music = GameObject.Find("Music(Clone)").GetComponent<AudioSource>();
 		Assert.Equal("jungle", music.clip.name);
@@ -65,7 +65,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J5_SoundButtonsFlipTheirFlagsInTheSystemLanguage() {
+	public void SoundButtonsFlipTheirFlagsInTheSystemLanguage() {
 		Play.Open();
 		Play.Do("click MenuManger OnOptionsPress", "wait 0.05");
 		Assert.Equal("soundOnEn", Play.Sprite("SoundButton"));
@@ -85,7 +85,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J6_ImageShowsTheSpriteOfTheSystemLanguage() {
+	public void ImageShowsTheSpriteOfTheSystemLanguage() {
 		foreach ((string culture, string sprite) in new[] { ("ja-JP", "ja"), ("ru-RU", "ru"), ("de-DE", null) }) {
 			Play.Open();
 			CultureInfo.CurrentUICulture = new CultureInfo(culture);
@@ -95,7 +95,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J7_FrameTimeOverlayStaysThroughSceneChanges() {
+	public void FrameTimeOverlayStaysThroughSceneChanges() {
 		Play.Open();
 		Play.Do("wait 2");
 		Assert.Equal(new[] { ("16.7 ms (60 fps)", TextAnchor.UpperLeft), ("English", TextAnchor.UpperRight) }, GUI.labels.Select(l => (l.text, l.style.alignment)));
@@ -104,14 +104,14 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J8_ButtonClickPlaysItsSound() {
+	public void ButtonClickPlaysItsSound() {
 		Play.Open();
 		Play.Do("click ButtonClick playButtonSound");
 		Assert.True(Play.Played("click"));
 	}
 
 	[Fact]
-	public void J9_SpawnersThrowAtMostOnceASecondInTheirDirection() {
+	public void SpawnersThrowAtMostOnceASecondInTheirDirection() {
 		Play.Mode("Arcade");
 		Dictionary<string, float> last = new Dictionary<string, float>();
 		for (int frame = 0; frame < 600; frame++) {
@@ -132,7 +132,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J10_BladeFollowsTheFingerAndStaysStillWhilePaused() {
+	public void BladeFollowsTheFingerAndStaysStillWhilePaused() {
 		Play.Mode("Zen");
 		Play.Do("touch 960 540", "wait 0.05");
 		Transform blade = GameObject.Find("Sword").transform;
@@ -147,7 +147,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J11_SlicingAFruitScoresAndSplits() {
+	public void SlicingAFruitScoresAndSplits() {
 		Play.Mode("Arcade");
 		GameObject fruit = Play.Throw(1, 2, 1);
 		Play.Slice(fruit);
@@ -166,7 +166,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J12_CoinClockAndBomb() {
+	public void CoinClockAndBomb() {
 		Play.Mode("Arcade");
 		Play.Slice(Play.Throw(4, -3, 0));
 		Assert.Equal((2, 3), (PlayerPrefs.GetInt("points"), PlayerPrefs.GetInt("Score")));
@@ -187,7 +187,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J13_MissedFruitShowsAnXAndCostsALifeInClassic() {
+	public void MissedFruitShowsAnXAndCostsALifeInClassic() {
 		Play.Mode("Clasic");
 		Play.Drop(0, 2);
 		Play.Do("wait 0.5");
@@ -198,7 +198,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J14_ThreeFruitsInOneWindowGiveTheComboTile() {
+	public void ThreeFruitsInOneWindowGiveTheComboTile() {
 		Play.Mode("Zen");
 		Play.Do("wait 0.7");
 		Assert.False(Play.Played("swoosh"));
@@ -214,7 +214,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J15_HudShowsLivesOrCountdownAndScore() {
+	public void HudShowsLivesOrCountdownAndScore() {
 		Play.Mode("Clasic");
 		Assert.Equal(("lives", "3", "0"), (Play.Sprite("TimeOrLives"), Play.Sprite("SecondNr"), Play.Sprite("Score1")));
 		Assert.Null(GameObject.Find("FirstNr"));
@@ -226,7 +226,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J16_CountdownSounds() {
+	public void CountdownSounds() {
 		Play.Mode("Arcade");
 		Play.Do("wait 49.5");
 		Assert.False(Play.Played("tick"));
@@ -243,7 +243,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J17_PauseResumeRestartQuitAndGameOver() {
+	public void PauseResumeRestartQuitAndGameOver() {
 		Play.Mode("Clasic");
 		GameObject pause = GameObject.Find("GameManager").GetComponent<GameManager>().pauseOptions;
 		Play.Do("click GameManager OnPausePressed");
@@ -269,7 +269,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J18_EffectsCleanThemselvesUp() {
+	public void EffectsCleanThemselvesUp() {
 		Play.Mode("Clasic");
 		Play.Slice(Play.Throw(2, 0, 0));
 		GameObject splash = GameObject.Find("Splash(Clone)"), light = GameObject.Find("Light(Clone)");
@@ -295,7 +295,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J19_BannerShownAtTheBottomRebuiltOnResumeAndGoneWithTheScene() {
+	public void BannerShownAtTheBottomRebuiltOnResumeAndGoneWithTheScene() {
 		Play.Mode("Zen");
 		Play.Do("wait 2");
 		Assert.Equal(GoogleMobileAds.Api.AdPosition.Bottom, GoogleMobileAds.Api.BannerView.shown.position);
